@@ -122,7 +122,7 @@ public class Market : MonoBehaviour {
 						GunInfor tempG = (GunInfor)PistolName[i*2+1];
 						image = Resources.Load("GunImage/枪图标/"+tempG.Name) as Texture2D;
 						temp[i].transform.Find("Item_01").Find("MarketImage").renderer.material.mainTexture = image;
-						temp[i].transform.Find("Item_00").GetComponentInChildren<UIStateToggleBtn>().SetState(0);
+						temp[i].transform.Find("Item_01").GetComponentInChildren<UIStateToggleBtn>().SetState(0);
 						image = Resources.Load("GunImage/枪名图_商店/"+tempG.Name) as Texture2D;
 						temp[i].transform.Find("Item_01").FindChild("NameImage").renderer.material.mainTexture = image;
 						if(tempG.isHave==0){

@@ -209,7 +209,7 @@ public class SetionSelect : MonoBehaviour {
         MonoSingletonDontDestroy<MusicManager>.Instance.PlayBG("战役_背景音乐");
         switch (mod)
         {
-            case MODE.MODE_FUCK:
+            case MODE.MODE_BATTLE_OF:
                 this.BeingMode.Dismiss();
                 mode = mod;
                 break;

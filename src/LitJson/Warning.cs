@@ -87,7 +87,7 @@ public class Warning : MonoBehaviour {
 					MonoSingletonDontDestroy<MusicManager>.Instance.PlaySpe("按键_响应声效");
 
 					if(Player.GetPlayer().BuyNum < 100){
-						Player.GetPlayer().SetBuyNum(Player.GetPlayer().BuyNum++);
+						Player.GetPlayer().SetBuyNum(Player.GetPlayer().BuyNum + 1);
 					}
 
 					if(Player.GetPlayer().BuyNum > 50){
@@ -140,7 +140,7 @@ public class Warning : MonoBehaviour {
 							}
 
 							if(Player.GetPlayer().BuyNum < 100 && Player.GetPlayer().ArmorIsHave[BuyID] == 0){
-								Player.GetPlayer().SetBuyNum(Player.GetPlayer().BuyNum++);
+								Player.GetPlayer().SetBuyNum(Player.GetPlayer().BuyNum + 1);
 							}
 
 							if(Player.GetPlayer().BuyNum > 50){
@@ -190,7 +190,7 @@ public class Warning : MonoBehaviour {
 								}else{
 
 									if(Player.GetPlayer().BuyNum < 100){
-										Player.GetPlayer().SetBuyNum(Player.GetPlayer().BuyNum++);
+										Player.GetPlayer().SetBuyNum(Player.GetPlayer().BuyNum + 1);
 									}
 
 									Player.GetPlayer().SetMoney(needMoney - Market.GetMarket().ArmorMoney[BuyID]);
@@ -357,7 +357,7 @@ public class Warning : MonoBehaviour {
 
 	public void BillingBuyGun(){
 		if(Player.GetPlayer().BuyNum < 100){
-			Player.GetPlayer().SetBuyNum(Player.GetPlayer().BuyNum++);
+			Player.GetPlayer().SetBuyNum(Player.GetPlayer().BuyNum + 1);
 		}
 		
 		if(Player.GetPlayer().BuyNum > 50){
@@ -374,7 +374,7 @@ public class Warning : MonoBehaviour {
 		}
 
 		if(Player.GetPlayer().BuyNum < 100 && Player.GetPlayer().ArmorIsHave[BuyID] == 0){
-			Player.GetPlayer().SetBuyNum(Player.GetPlayer().BuyNum++);
+			Player.GetPlayer().SetBuyNum(Player.GetPlayer().BuyNum + 1);
 		}
 
 		if(Player.GetPlayer().BuyNum > 50){
