@@ -253,6 +253,9 @@ public static class MenuScene
 
 	static void BuildSectionSelect(UIPanelManager mgr)
 	{
+		// the survival panel over the map is made first, so that its Start (which wires the region buttons and sets
+		// BeingMode.BMode) comes before SetionSelect's Start puts the whole map panel away
+		UIPanel bmP = BuildBeingMode(mgr);
 		UIPanel ssP = Panel("SectionSelectPanel", mgr.transform);
 		Transform p = ssP.transform;
 		SetionSelect ss = ssP.gameObject.AddComponent<SetionSelect>();
@@ -295,12 +298,15 @@ public static class MenuScene
 		ss.button = buttons;
 		ss.HaveStarText = Txt("HaveStarText", p, -330, 210);
 		ss.AllStarText = Txt("AllStarText", p, -260, 210);
+		ss.BeingMode = bmP;
+		bmP.transform.parent = p;
+	}
 
-		// survival: the region list over the map
-		UIPanel bmP = Panel("BeingMode", p);
+	static UIPanel BuildBeingMode(UIPanelManager mgr)
+	{
+		UIPanel bmP = Panel("BeingMode", null);
 		BeingMode bm = bmP.gameObject.AddComponent<BeingMode>();
 		bm.MenuUIManager = mgr;
-		ss.BeingMode = bmP;
 		BeingModeList list = Add<BeingModeList>("List", bmP.transform, 120, 0, -10);
 		list.isDirection = false;
 		list.Spacing = 70;
@@ -323,6 +329,7 @@ public static class MenuScene
 			bm.CompleteStamp[i].Speed = 0.2f;
 		}
 		bm.list = list;
+		return bmP;
 	}
 
 	static void BuildSectionGun(UIPanelManager mgr)

@@ -31,6 +31,7 @@ public static class Play
 			if (o.Length > 0) System.Console.WriteLine(o.TrimEnd('\n'));
 			if (line.Trim() == "quit") break;
 		}
+		if (!Application.isQuitting) Application.Quit();
 	}
 
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
@@ -222,6 +223,7 @@ public static class Play
 			e.Add("stars:" + n);
 			return false;
 		}
+		if (t.GetComponent<Stamp>() != null) e.Add("(" + t.name + ")");
 		BeingModeList bl = t.GetComponent<BeingModeList>();
 		if (bl != null) e.Add("front:" + FrontName(bl));
 		SpriteText s = t.GetComponent<SpriteText>();

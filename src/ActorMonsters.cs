@@ -11,7 +11,7 @@ public class ActorMonsters : BaseGameEntity
 	public Vector3 BirthPos;
 	public Vector3 FirePos;
 	public float MoveTime = 1f;//走到射击点用时
-	public float AimTime = 5f;//到位后瞄准多久才开第一枪
+	public float AimTime = 6f;//到位后瞄准多久才开第一枪
 	public float FireTime = 3f;//两次开枪的间隔
 	public bool isTeaching;//教学时静止
 	public bool isHeadshot;//最后一击是否爆头

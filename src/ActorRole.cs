@@ -143,15 +143,10 @@ public class ActorRole : BaseGameEntity
 		int need = Info(CurGun).MC_up - GetCur(CurGun);
 		if (CurGun != GUN_TYPE.GUN_TYPE_PISTOL)
 		{
-			need = Mathf_Min(need, GetSpare(CurGun));
+			need = System.Math.Min(need, GetSpare(CurGun));
 			SetSpare(CurGun, GetSpare(CurGun) - need);
 		}
 		SetCur(CurGun, GetCur(CurGun) + need);
-	}
-
-	static int Mathf_Min(int a, int b)
-	{
-		return a < b ? a : b;
 	}
 
 	//当前步枪/狙击枪打空: 另一把还有子弹就换过去, 都没有了则提示购买(计费)或换手枪
@@ -246,7 +241,7 @@ public class ActorRole : BaseGameEntity
 		if (r.RoleHP < 40)
 			Achievement.JudgeAch(14);
 		r.Drug--;
-		r.RoleHP = Mathf_Min(100, r.RoleHP + 40);
+		r.RoleHP = System.Math.Min(100, r.RoleHP + 40);
 		Warning w = Warning.GetWarning();
 		GuiC.ShowTip("医疗包: " + w.getIndexArrayText(w.ArmorBillingText, "医疗包"));
 		GuiC.ReDrugNum();
@@ -259,10 +254,11 @@ public class ActorRole : BaseGameEntity
 		if (ga == null || ga.GameState != G_ACTORSTATE.G_ACTORSTATE_GAME)
 			return;
 		Role r = Role.GetRole();
-		int a = Mathf_Min(r.RoleArmor, damage);
+		int a = System.Math.Min(r.RoleArmor, damage);
 		r.RoleArmor -= a;
 		r.RoleHP -= damage - a;
 		GuiC.Bleed = 1;
+		GuiC.Refresh();
 		if (r.RoleHP <= 0)
 		{
 			r.RoleHP = 0;

@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class MenuTests
+public class MenuTests : System.IDisposable
 {
 	public MenuTests() { PlaySession.Fresh(); }
+
+	public void Dispose() { Assert.Empty(Engine.Exceptions); }
 
 	static string Run(params string[] c) { return PlaySession.Run(c); }
 	static string Panel(string s, string name) { return PlaySession.Panel(s, name); }
@@ -182,27 +184,30 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void LoadingSetsUpGunsAndRoleAndLoadsTheNamedScene()
+	public void LoadingLightsItsBlocksSetsUpGunsAndRoleAndLoadsTheNamedScene()
 	{
+		Loading loading = null;
+		Application.RegisterScene("Loading", () => { MenuScene.BuildLoading(); loading = PlaySession.Find<Loading>(); });
 		Player.GetPlayer().SetSEDSMGID(1);
 		GlobeLoadData.LoadName = "Menu";
 		Application.LoadLevel("Loading");
-		Loading loading = null;
-		int frames = 0;
-		while (loading == null && frames++ < 5)
-		{
-			Engine.Step();
-			loading = PlaySession.Find<Loading>();
-		}
+		Engine.Step();
 		Assert.NotNull(loading);
-		Assert.Equal(1, Gun.gunInstance[1].GetGunID());
-		Assert.NotNull(Role.role);
 		int lit = 0;
-		foreach (UIStateToggleBtn b in loading.LoadingKuai) if (b.StateNum == 0) lit++;
+		foreach (UIStateToggleBtn b in loading.LoadingKuai) lit += b.StateNum == 0 ? 1 : 0;
+		Assert.Equal(0, loading.LoadingKuai[0].StateNum);
 		Assert.Equal(1, lit);
-		Engine.Run(2);
+		Assert.Equal(1, Gun.gunInstance[1].GetGunID());
+		Assert.Equal(32, Gun.gunInstance[0].GetGunID());
+		Assert.NotNull(Role.role);
+		Assert.Equal("Loading", Application.loadedLevelName);
+		Engine.RunSeconds(0.3f);
+		Assert.Equal(1, loading.LoadingKuai[0].StateNum);
+		Assert.Equal(0, loading.LoadingKuai[1].StateNum);
+		Engine.RunSeconds(0.3f);
 		Assert.Equal("Menu", Application.loadedLevelName);
-		Assert.Null(PlaySession.Find<Loading>());
+		Assert.True(loading == null, "the Loading scene is gone");
 		Assert.NotNull(PlaySession.Find<MainMenu>());
+		Assert.Empty(Engine.Exceptions);
 	}
 }

@@ -42,8 +42,6 @@ public class UIControl : MonoBehaviour, IUIObject
 			{
 				UIPanel p = t.GetComponent<UIPanel>();
 				if (p != null && !p.IsShown) return false;
-				UIScrollList l = t.GetComponent<UIScrollList>();
-				if (l != null && !l.controlIsEnabled) return false;
 			}
 			return true;
 		}

@@ -258,6 +258,7 @@ namespace UnityEngine
         static readonly Dictionary<string, System.Action> scenes = new Dictionary<string, System.Action>();
         static string pending;
         static bool pendingAsync;
+        static float asyncDue;
         static List<AsyncOperation> pendingOps = new List<AsyncOperation>();
 
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
@@ -272,7 +273,7 @@ namespace UnityEngine
         public static AsyncOperation LoadLevelAsync(string name)
         {
             AsyncOperation op = new AsyncOperation();
-            if (Request(name)) { pendingOps.Add(op); pendingAsync = true; } else op.isDone = true;
+            if (Request(name)) { pendingOps.Add(op); pendingAsync = true; asyncDue = Time.time + 0.5f; } else op.isDone = true;
             return op;
         }
         static bool Request(string name)
@@ -281,10 +282,10 @@ namespace UnityEngine
             pending = name;
             return true;
         }
-        // LoadLevel loads at the end of the frame that asked; LoadLevelAsync, like a load in progress, at the next frame's start.
+        // LoadLevel loads at the end of the frame that asked; LoadLevelAsync, like a load in progress, at a frame's start half a second later.
         internal static void DoPendingLoad(bool frameStart)
         {
-            if (pending == null || (pendingAsync && !frameStart)) return;
+            if (pending == null || (pendingAsync && (!frameStart || Time.time < asyncDue))) return;
             string name = pending;
             List<AsyncOperation> ops = pendingOps;
             pending = null;
