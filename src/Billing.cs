@@ -121,6 +121,8 @@ public class Billing : MonoBehaviour {
 
                     break;
 
+                case Billing_TYPE.FILL_BuyAmmunition:
+                case Billing_TYPE.FILL_BuyGrenade:
                 case Billing_TYPE.FILL_BaG_B:
 
                     CmBillingAndroid.Instance.DoBilling(true, true, "003", string.Empty, "Billing", "OnBillingResult");

@@ -256,6 +256,8 @@ public class GameTests
 		Assert.False(GlobeLoadData.isCurrentBilling);
 		R.RifleBullet = 10;
 		Run("tap ShopAmmunitionBut", "tap ShopGrenadeBut");
+		Assert.Equal(Billing.Billing_TYPE.FILL_BuyGrenade, Billing.billing.BNum);
+		Assert.False(GlobeLoadData.isCurrentBilling);
 		Assert.Equal(10, R.RifleBullet);
 		Assert.Equal(0, R.Drug);
 		Assert.Equal(0, R.Grenade[0]);
