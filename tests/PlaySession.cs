@@ -60,6 +60,15 @@ public static class PlaySession
 		Play.Boot();
 	}
 
+	// A fresh save holding these ints ("Key=1 Other=2"), then a new run on it.
+	public static void Saved(string ints)
+	{
+		Fresh();
+		foreach (string kv in ints.Split(' '))
+			PlayerPrefs.SetInt(kv.Split('=')[0], int.Parse(kv.Split('=')[1]));
+		Restart();
+	}
+
 	static void SetStatic(System.Type t, string field, object v)
 	{
 		t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, v);

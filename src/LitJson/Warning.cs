@@ -169,6 +169,7 @@ public class Warning : MonoBehaviour {
 							MonoSingletonDontDestroy<MusicManager>.Instance.PlaySpe("按键_响应声效");
 							Player.GetPlayer().SetMoney(needMoney - Market.GetMarket().ArmorMoney[BuyID]/4);
 							Player.GetPlayer().SetArmorCurV(BuyID,Player.GetPlayer().ArmorV_Up[BuyID]);
+							Market.GetMarket().ReMoney();
 							}else{
 							MonoSingletonDontDestroy<MusicManager>.Instance.PlaySpe("按键_错误声效");
 							BrNotice("提示","护甲完整如初，无须维修.");
