@@ -114,7 +114,10 @@ public class MenuTests : System.IDisposable
 	[Fact]
 	public void ResetClearsTheSaveButKeepsTheActivation()
 	{
-		Player.GetPlayer().SetIsUPBilling(1);
+		CmBillingAndroid.Instance.Answer = "1";
+		Billing.GetBilling().checkFee(Billing.Billing_TYPE.JIHUO);
+		Engine.Run(2);
+		Assert.Equal(1, Player.player.isUPBilling);
 		Player.player.SetMoney(5000);
 		Player.player.SetFirstGame(false);
 		string s = Run("tap SystemBut", "tap SiteBut", "tap ResetBut");
