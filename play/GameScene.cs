@@ -74,7 +74,7 @@ public static class GameScene
 		Btn("ShopGrenadeBut", M, 0, 0);
 		gm.GrenadeText = Txt("GrenadeText", M, 120, 0, "手雷(" + gm.GrenadMoney + "金币/个)");
 		gm.Yuan = Obj("Yuan", M, 200, 0);
-		BuildSite(gum);
+		MenuScene.BuildSite(gum);
 		UIPanel tw = Panel("ToMenuWarnPanel", B, false);
 		gm.ToMenuWarnPanel = tw;
 		gm.ToMenuWarnTitle = Txt("ToMenuWarnTitle", tw.transform, 0, 100);
@@ -158,29 +158,6 @@ public static class GameScene
 		co.NextBut = Btn("NextBut", C, 300, -200);
 	}
 
-	// the settings panel in the pause menu, with the Menu scene's controls
-	static void BuildSite(UIPanelManager gum)
-	{
-		UIPanel stP = Panel("SitePanel", gum.transform);
-		Transform sp = stP.transform;
-		Site site = stP.gameObject.AddComponent<Site>();
-		site.MenuUIManager = gum;
-		site.RoleImg = MenuScene.Spr("RoleImg", sp, 250, -20, 256, 512);
-		site.MusicTog = MenuScene.Tog("MusicTog", sp, -300, 130, 3);
-		site.MusicRed = Btn("MusicRed", sp, -200, 130);
-		site.MusicBar = Add<UIProgressBar>("MusicBar", sp, -60, 130);
-		site.MusicAdd = Btn("MusicAdd", sp, 80, 130);
-		site.SoundTog = MenuScene.Tog("SoundTog", sp, -300, 60, 3);
-		site.SoundRed = Btn("SoundRed", sp, -200, 60);
-		site.SoundBar = Add<UIProgressBar>("SoundBar", sp, -60, 60);
-		site.SoundAdd = Btn("SoundAdd", sp, 80, 60);
-		site.ShockFalse = MenuScene.Tog("isShockFlase", sp, -200, -10);
-		site.ShockBut = MenuScene.Tog("SwitchTog", sp, -60, -10);
-		site.ShockTrue = MenuScene.Tog("isShockTrue", sp, 80, -10);
-		site.WarnText = Txt("WarnText", sp, -60, -90);
-		Btn("ResetBut", sp, -60, -150);
-		Btn("BackBut", sp, 330, -200);
-	}
 
 	static string N(float f) { return System.Math.Round(f).ToString(CultureInfo.InvariantCulture); }
 

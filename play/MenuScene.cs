@@ -190,8 +190,15 @@ public static class MenuScene
 		BuildSectionSelect(mgr);
 		BuildSectionGun(mgr);
 
-		// settings
-		UIPanel stP = Panel("SitePanel", M);
+		BuildSite(mgr);
+
+		BuildWarning();
+	}
+
+	// the settings panel (the Game scene's pause menu has it too)
+	public static void BuildSite(UIPanelManager mgr)
+	{
+		UIPanel stP = Panel("SitePanel", mgr.transform);
 		Transform sp = stP.transform;
 		Site site = stP.gameObject.AddComponent<Site>();
 		site.MenuUIManager = mgr;
@@ -210,8 +217,6 @@ public static class MenuScene
 		site.WarnText = Txt("WarnText", sp, -60, -90);
 		Btn("ResetBut", sp, -60, -150);
 		Btn("BackBut", sp, 330, -200);
-
-		BuildWarning();
 	}
 
 	static void BuildMarket(UIPanelManager mgr)
