@@ -224,6 +224,8 @@ public static class Play
 			return false;
 		}
 		if (t.GetComponent<Stamp>() != null) e.Add("(" + t.name + ")");
+		Renderer r = t.GetComponent<Renderer>();
+		if (r != null && r.material.mainTexture != null && r.material.mainTexture.name.EndsWith("_l")) e.Add("(lit)");
 		BeingModeList bl = t.GetComponent<BeingModeList>();
 		if (bl != null) e.Add("front:" + FrontName(bl));
 		SpriteText s = t.GetComponent<SpriteText>();

@@ -142,6 +142,8 @@ public class MenuTests : System.IDisposable
 		Assert.Equal(15, p.Split("\n  - ").Length - 1);
 		Assert.Contains("\"第一滴血\"", p);
 		Assert.Contains("\"杀戮军阀\" \"通关生存模式下所有关卡.\"", p);
+		Assert.Contains("(lit) \"百万达成\"", p);
+		Assert.Equal(2, p.Split("(lit)").Length);
 		Assert.Contains("BackBut", p);
 		Assert.Contains("StartGameBut", Panel(Run("tap AchievementPanel/BackBut"), "MainMenu"));
 	}

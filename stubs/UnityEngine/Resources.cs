@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Resources (registered prefabs, text files), assets, WWW and AssetBundle.
+// Stand-in for the Unity engine (UnityEngine): Resources (registered prefabs, text files, blank art), assets, WWW and AssetBundle.
 using System.Collections.Generic;
 using System.IO;
 
@@ -23,7 +23,7 @@ namespace UnityEngine
             string file = Path.Combine(System.AppContext.BaseDirectory, "Resources", path);
             foreach (string ext in textExtensions)
                 if (File.Exists(file + ext)) return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file + ext) };
-            return null;
+            return new Texture2D(0, 0) { name = path };// no art ships: a blank placeholder named by its path
         }
         public static Object Load(string path, System.Type type)
         {
