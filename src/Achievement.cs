@@ -238,6 +238,7 @@ public class Achievement : MonoBehaviour {
 
 	public void LoadAchItem()//加载成就ItemPrefab
 	{
+		List.ClearList(true);
 		int count = ((Player.GetPlayer().isAchievement.Length % 2 == 0)  ?  Player.GetPlayer().isAchievement.Length : Player.GetPlayer().isAchievement.Length + 1) / 2;
 		GameObject[] achItem = new GameObject[count];
 		for (int i = 0; i < count; i++)

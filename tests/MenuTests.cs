@@ -146,6 +146,8 @@ public class MenuTests : System.IDisposable
 		Assert.Equal(2, p.Split("(lit)").Length);
 		Assert.Contains("BackBut", p);
 		Assert.Contains("StartGameBut", Panel(Run("tap AchievementPanel/BackBut"), "MainMenu"));
+		Run("tap AchieveBut");
+		Assert.Equal(15, Achievement.Ach.List.Count);
 	}
 
 	static List<AchSpe> Popups()
