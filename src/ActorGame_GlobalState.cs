@@ -37,6 +37,7 @@ public class ActorGame_GlobalState : State<ActorGame>
 				return true;
 			case (int)G_MSG.G_MSG_HEADSHOTUP:
 				ga.HeadshotNum++;
+				Achievement.JudgeAch(7);//弱点击破
 				return true;
 			case (int)G_MSG.G_MSG_CLEARALLMON:
 				ga.ClearAllMon();

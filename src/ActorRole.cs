@@ -212,13 +212,19 @@ public class ActorRole : BaseGameEntity
 		r.Grenade[k]--;
 		Player p = Player.GetPlayer();
 		p.SetUseGrenadeNum(p.UseGrenadeNum + 1);
+		if (p.UseGrenadeNum >= 150)
+			Achievement.JudgeAch(23);//爆破艺术: 三种手雷各50枚
 		ActorMonsters[] list = Game().MonsterFather.GetComponentsInChildren<ActorMonsters>();
 		for (int i = 0; i < list.Length; i++)
 		{
 			Vector3 d = list[i].transform.position - Sight;
 			bool near = d.x * d.x + d.y * d.y <= GrenadeRange * GrenadeRange;
 			if (CurGrenade == GRENAD_TYPE.GRENAD_TYPE_GRENAD && near)
+			{
 				MessageDispatcher.Instance().DispatchMessage(0, ID(), list[i].ID, (int)M_MSG.M_MSG_HPREDUCE, this, GrenadeDamage);
+				if (list[i].MonState == M_ACTORSTATE.M_ACTORSTATE_DEAD && GlobeLoadData.Difficulty >= 1)
+					Achievement.JudgeAch(20);//致命轰炸
+			}
 			else if (CurGrenade == GRENAD_TYPE.GRENAD_TYPE_SMOKE && near)
 				list[i].StopTime = SmokeTime;
 			else if (CurGrenade == GRENAD_TYPE.GRENAD_TYPE_FLASH)

@@ -279,15 +279,31 @@ public class GameTests
 	}
 
 	[Fact]
+	public void AHeadshotKillEarnsItsAchievementAndPopup()
+	{
+		StartLevel();
+		Match m = Monsters(Run("wait 2"))[0];
+		Assert.Equal("firing", m.Groups[7].Value);
+		string s = Run("click " + m.Groups[4].Value + " " + m.Groups[5].Value, "hold FireBut 60");
+		Assert.Contains("\"击杀 1/8\"", Panel(s, "BattlePanel"));
+		Assert.True(Player.player.isAchievement[7]);
+		Assert.Contains("AchSpe \"弱点击破\" \"瞄准敌人的头部,对其进行暴头狙杀.\"", s);
+	}
+
+	[Fact]
 	public void GrenadeKitReloadAndGunSwitch()
 	{
 		Match m = Monsters(StartLevel())[0];
 		R.Grenade[0] = 1;
 		R.Drug = 1;
+		GlobeLoadData.Difficulty = 1;
+		Player.GetPlayer().SetUseGrenadeNum(149);
 		string s = Run("click " + m.Groups[2].Value + " " + (int.Parse(m.Groups[3].Value) + 100), "tap GrenadeBut");
 		Assert.Empty(Monsters(s));
 		Assert.Contains("\"击杀 1/8\"", Panel(s, "BattlePanel"));
-		Assert.Equal(1, Player.GetPlayer().UseGrenadeNum);
+		Assert.Equal(150, Player.GetPlayer().UseGrenadeNum);
+		Assert.True(Player.player.isAchievement[20]);
+		Assert.True(Player.player.isAchievement[23]);
 		MessageDispatcher.Instance().DispatchMessage(0, 3, 2, (int)A_MSG.A_MSG_HPREDUCE, null, 100);
 		s = Run("tap DrugBut");
 		Assert.Contains("\"生命 100\" \"护甲 0\"", Panel(s, "BattlePanel"));

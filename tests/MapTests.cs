@@ -115,4 +115,15 @@ public class MapTests : System.IDisposable
 		Assert.Equal("Game", Application.loadedLevelName);
 		Assert.Equal(2, GlobeLoadData.LevelID);
 	}
+
+	[Fact]
+	public void EquipmentScreenOpensAgainOnTheGunTab_BuyButBuysBullets()
+	{
+		PlaySession.Saved("FirstGame=0 TeachingMain=0 FirstSelectMap=0 FirstSelectGun=0 GunIsHave0=1 Player_Money=300 BackUpBullet0=10");
+		Run("tap StartGameBut", "tap WarModeBut", "tap SectionBut_02", "tap R0_ArmorBut", "tap SectionGunPanel/BackBut");
+		string s = Run("tap SectionBut_02", "tap BuyBut");
+		Assert.Contains("R0_SMGBut:on ", Panel(s, "SectionGunPanel"));
+		Assert.Contains("\"25/70\"", Panel(s, "SectionGunPanel"));
+		Assert.Contains("popup \"购买成功\"", s);
+	}
 }

@@ -21,7 +21,7 @@ public class UIControl : MonoBehaviour, IUIObject
 {
 	public bool controlIsEnabled = true;
 	public Color Color = new Color(1f, 1f, 1f, 1f);
-	EZValueChangedDelegate changed;
+	protected EZValueChangedDelegate changed;
 	EZInputDelegate input;
 	bool pressed;
 
@@ -116,10 +116,17 @@ public class UIRadioBtn : UIControl
 	public bool Value
 	{
 		get { return value; }
-		set { this.value = value; if (value) ClearSiblings<UIRadioBtn>(); }
+		set
+		{
+			bool was = this.value;
+			this.value = value;
+			if (value) ClearSiblings<UIRadioBtn>();
+			if (was != value && changed != null) changed(this);
+		}
 	}
 
-	protected override void OnTapped() { Value = true; }
+	// 点击时的改变委托由 Release 调用一次
+	protected override void OnTapped() { this.value = true; ClearSiblings<UIRadioBtn>(); }
 }
 
 public class UIPanelTab : UIControl
