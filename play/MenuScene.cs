@@ -382,7 +382,7 @@ public static class MenuScene
 		sg.BuyText = Txt("BuyText", sg.buybutArray.transform, 60, 0);
 		sg.BuyWarn = buyWarn;
 		// prices: bullets, grenade, armor repair; amounts: pistol, rifle, sniper bullets, grenades, armor points
-		sg.BuyMoney = new int[] { 200, 200, 200 };
+		sg.BuyMoney = new int[] { 200, 300, 500 };
 		sg.BuyValue = new int[] { 24, 60, 10, 1, 60 };
 		sg.TextSpeed = 0.05f;
 		sg.PlayAUPTMax = 3;

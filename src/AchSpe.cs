@@ -84,6 +84,7 @@ public class AchSpe : MonoBehaviour
 	
 	void Listener(IUIObject obj)
 	{
+			Achievement.ContinuePlayAchSpe();
 			Destroy(this.gameObject);
 	}
 

@@ -53,7 +53,7 @@ public class Achievement : MonoBehaviour {
 	{
 		if(Ach == null)
 		{
-			Ach = new Achievement();
+			Ach = (Achievement)FindObjectOfType(typeof(Achievement));
 		}
 		return Ach;
 	}

@@ -118,22 +118,22 @@ public class ActorGame : BaseGameEntity
         switch (GlobeLoadData.Difficulty)
         {
             case 0:
-                Money = (int)((1 + 5 * GlobeLoadData.LevelID / 100) * (KillNum * 1 * SumIntegral + HeadshotNum * 0.2f * SumIntegral));
+                Money = (int)((1 + 5 * GlobeLoadData.LevelID / 100f) * (KillNum * 1 * SumIntegral + HeadshotNum * 0.2f * SumIntegral));
 
                 //怪的掉落	金币=（基础值*1+关卡系数*5）*（5*1*总分值+5*大头照个数*0.2*总分值）
-                AllMoney = (int)((1 + 5 * GlobeLoadData.LevelID / 100) * (GameInfor.GetGameInfor().Game_AllMonster * 1 * SumIntegral + GameInfor.GetGameInfor().Game_AllMonster * 0.2f * SumIntegral));
+                AllMoney = (int)((1 + 5 * GlobeLoadData.LevelID / 100f) * (GameInfor.GetGameInfor().Game_AllMonster * 1 * SumIntegral + GameInfor.GetGameInfor().Game_AllMonster * 0.2f * SumIntegral));
                 break;
             case 1:
-                Money = (int)((1.5f + 10 * GlobeLoadData.LevelID / 100) * (KillNum * 1.5f * SumIntegral + HeadshotNum * 0.3f * SumIntegral));
+                Money = (int)((1.5f + 10 * GlobeLoadData.LevelID / 100f) * (KillNum * 1.5f * SumIntegral + HeadshotNum * 0.3f * SumIntegral));
 
                 //怪的掉落	金币=（基础值*1.5+关卡系数*10）*（5*1.5*总分值+5*大头照个数*0.3*总分值）
-                AllMoney = (int)((1.5f + 10 * GlobeLoadData.LevelID / 100) * (GameInfor.GetGameInfor().Game_AllMonster * 1.5f * SumIntegral + GameInfor.GetGameInfor().Game_AllMonster * 0.3f * SumIntegral));
+                AllMoney = (int)((1.5f + 10 * GlobeLoadData.LevelID / 100f) * (GameInfor.GetGameInfor().Game_AllMonster * 1.5f * SumIntegral + GameInfor.GetGameInfor().Game_AllMonster * 0.3f * SumIntegral));
                 break;
             case 2:
-                Money = (int)((2 + 15 * GlobeLoadData.LevelID / 100) * (KillNum * 2 * SumIntegral + HeadshotNum * 0.4f * SumIntegral));
+                Money = (int)((2 + 15 * GlobeLoadData.LevelID / 100f) * (KillNum * 2 * SumIntegral + HeadshotNum * 0.4f * SumIntegral));
 
                 //怪的掉落	金币=（基础值*2+关卡系数*15）*（5*2*总分值+5*大头照个数*0.4*总分值）
-                AllMoney = (int)((2 + 15 * GlobeLoadData.LevelID / 100) * (GameInfor.GetGameInfor().Game_AllMonster * 2 * SumIntegral + GameInfor.GetGameInfor().Game_AllMonster * 0.4f * SumIntegral));
+                AllMoney = (int)((2 + 15 * GlobeLoadData.LevelID / 100f) * (GameInfor.GetGameInfor().Game_AllMonster * 2 * SumIntegral + GameInfor.GetGameInfor().Game_AllMonster * 0.4f * SumIntegral));
                 break;
         }
 

@@ -13,7 +13,7 @@ public class BeingMode : MonoBehaviour {
 	{
 		if(BMode == null)
 		{
-			BMode = new BeingMode();
+			BMode = (BeingMode)FindObjectOfType(typeof(BeingMode));
 		}
 		return BMode;
 	}

@@ -143,7 +143,7 @@ public class BeingModeList : MonoBehaviour
                 
                 if (hit.transform.parent != null)
                 {
-                    if (hit.transform.parent.GetComponent<BeingModeList>() != null)
+                    if (hit.transform.parent.GetComponent<BeingModeList>() == this)
                     {
                         InitialDown = Input.mousePosition;
                         isAllowDrag = true;

@@ -40,7 +40,7 @@ public class Billing : MonoBehaviour {
     public static Billing GetBilling()
     {
         if (billing == null)
-            billing = new Billing();
+            billing = (Billing)FindObjectOfType(typeof(Billing));
         return billing;
     }
 

@@ -17,7 +17,7 @@ public class CheckOut : MonoBehaviour
 	{
 		if (checkOut == null)
 		{
-			checkOut = new CheckOut();
+			checkOut = (CheckOut)FindObjectOfType(typeof(CheckOut));
 		}
 		return checkOut;
 	}

@@ -38,7 +38,7 @@ public class GameMenu : MonoBehaviour
 	{
 		if (Menu == null)
 		{
-			Menu = new GameMenu();
+			Menu = (GameMenu)FindObjectOfType(typeof(GameMenu));
 		}	
 		
 		return Menu;

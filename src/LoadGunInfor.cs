@@ -114,7 +114,7 @@ public class LoadGunInfor
 		string strGetName = null;
 
         //获取表的数据
-		TextAsset Gungo = Resources.Load("GunInfor") as TextAsset;
+		TextAsset Gungo = Resources.Load(filename) as TextAsset;
 
         JsonReader reader = new JsonReader(Gungo.text);//自带去除头尾的[]
         list.Clear();

@@ -37,7 +37,7 @@ public class MainMenu : MonoBehaviour {
 	{
 		if(menu==null)
 		{
-			menu=new MainMenu();
+			menu=(MainMenu)FindObjectOfType(typeof(MainMenu));
 		}
 		return menu;
 	}

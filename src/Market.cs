@@ -39,7 +39,7 @@ public class Market : MonoBehaviour {
 		public static Market GetMarket(){
 			if(market == null)
 			{
-				market = new Market();
+				market = (Market)FindObjectOfType(typeof(Market));
 			}
 			return market;
 		}

@@ -7,8 +7,8 @@ public class MusicManager : MonoSingletonDontDestroy<MusicManager>
     public AudioSource Audio_BG;
     private AudioClip Music_BG;
     public AudioSource Audio_Spe;
-    private ArrayList SpeName;
-    private ArrayList MusicSpe;
+    private ArrayList SpeName = new ArrayList();
+    private ArrayList MusicSpe = new ArrayList();
     #endregion
     #region Unity方法重载
     void Start()

@@ -1146,13 +1146,13 @@ public class SetionGun : MonoBehaviour {
 			}
 			else
 			{
-				if(Player.GetPlayer().Money > BuyMoney[money])
+				if(Player.GetPlayer().Money >= BuyMoney[0])
 				{
 					GameObject go = (GameObject)Instantiate(BuyWarn,new Vector3(0,0,-58),Quaternion.identity);
 					go.GetComponent<SpriteText>().Text = "购买成功";
 					Player.GetPlayer().SetGunBackUpBullet((GunInfor)CurrentName[List.GetCurrentIndex()],
 					                                      Player.player.GetGunBackUpBullet((GunInfor)CurrentName[List.GetCurrentIndex()]) + BuyValue[money]);
-					Player.GetPlayer().SetMoney(Player.GetPlayer().Money - BuyMoney[money]);
+					Player.GetPlayer().SetMoney(Player.GetPlayer().Money - BuyMoney[0]);
 				}
 				else
 				{
@@ -1174,7 +1174,7 @@ public class SetionGun : MonoBehaviour {
 			}
 			else
 			{
-				if(Player.GetPlayer().Money > BuyMoney[1])
+				if(Player.GetPlayer().Money >= BuyMoney[1])
 				{
 					GameObject go = (GameObject)Instantiate(BuyWarn,new Vector3(0,0,-58),Quaternion.identity);
 					go.GetComponent<SpriteText>().Text = "购买成功";
@@ -1204,7 +1204,7 @@ public class SetionGun : MonoBehaviour {
 			}
 			else
 			{
-				if(Player.GetPlayer().Money > BuyMoney[2])
+				if(Player.GetPlayer().Money >= BuyMoney[2])
 				{
 					GameObject go = (GameObject)Instantiate(BuyWarn,new Vector3(0,0,-58),Quaternion.identity);
 					go.GetComponent<SpriteText>().Text = "修理成功";

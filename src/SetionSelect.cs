@@ -42,7 +42,7 @@ public class SetionSelect : MonoBehaviour {
     {
         if (setion == null)
         {
-            setion = new SetionSelect();
+            setion = (SetionSelect)FindObjectOfType(typeof(SetionSelect));
         }
         return setion;
     }

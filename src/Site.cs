@@ -38,7 +38,7 @@ public class Site : MonoBehaviour
     {
         if (site == null)
         {
-            site = new Site();
+            site = (Site)FindObjectOfType(typeof(Site));
         }
         return site;
     }
@@ -197,7 +197,7 @@ public class Site : MonoBehaviour
                 if (ptr.active)
                 {
                     MusicTog.SetState(1);
-                    if (MusicV < 1)
+                    if (MusicV < 1 - 0.015f)
                     {
                         MusicV += 0.015f;
                         MusicBar.Value = MusicV;
@@ -222,7 +222,7 @@ public class Site : MonoBehaviour
                 if (ptr.active)//被按下了
                 {
                     MusicTog.SetState(2);
-                    if (MusicV > 0f)
+                    if (MusicV > 0.015f)
                     {
                         MusicV -= 0.015f;
                         MusicBar.Value = MusicV;
@@ -247,7 +247,7 @@ public class Site : MonoBehaviour
                 if (ptr.active)
                 {
                     SoundTog.SetState(1);
-                    if (SoundV < 1f)
+                    if (SoundV < 1 - 0.015f)
                     {
                         SoundV += 0.015f;
                         SoundBar.Value = SoundV;
@@ -272,7 +272,7 @@ public class Site : MonoBehaviour
                 if (ptr.active)
                 {
                     SoundTog.SetState(2);
-                    if (SoundV > 0f)
+                    if (SoundV > 0.015f)
                     {
                         SoundV -= 0.015f;
                         SoundBar.Value = SoundV;

@@ -81,7 +81,7 @@ public class WordFlash : MonoBehaviour
                 }
                 if (tempF < 0.1f)
                 {
-                    if (CurrentNum != -1)
+                    if (CurrentNum > 0)
                     {
                         CurrentNum--;
                     }

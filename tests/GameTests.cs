@@ -62,15 +62,15 @@ public class GameTests
 		Assert.Contains("\"任务成功\"", co);
 		Assert.Contains("\"击杀 8\" \"爆头 8\"", co);
 		Assert.Contains("stars:3", co);
-		Assert.Contains("\"金币 +960/960\" stars:3 NextBut", co);
-		Assert.Equal(money + 960, Player.GetPlayer().Money);
+		Assert.Contains("\"金币 +1056/1056\" stars:3 NextBut", co);
+		Assert.Equal(money + 1056, Player.GetPlayer().Money);
 		s = Run("tap NextBut", "wait 3");
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.Contains("SectionBut_02:1 ★3", Panel(s, "SectionSelectPanel"));
 		Assert.Contains("SectionBut_03", Panel(s, "SectionSelectPanel"));
 		Assert.Equal(3, Player.GetPlayer().MaxLevelID);
 		Assert.Equal(3, PlayerPrefs.GetInt("Player_LevelStar2", 0));
-		Assert.Equal(money + 960, PlayerPrefs.GetInt("Player_Money", 0));
+		Assert.Equal(money + 1056, PlayerPrefs.GetInt("Player_Money", 0));
 	}
 
 	[Fact]
@@ -176,20 +176,20 @@ public class GameTests
 		StartLevel();
 		Batches();
 		string co = Panel(Screen(), "CheckOutPanel");
-		Assert.Contains("\"金币 +800/960\"", co);
+		Assert.Contains("\"金币 +880/1056\"", co);
 		Assert.Contains("stars:3", co);
 		Assert.Equal(3, GlobeLoadData.StarLevel);
-		Assert.Equal(2400, Player.GetPlayer().Money);
+		Assert.Equal(2480, Player.GetPlayer().Money);
 		PlaySession.Fresh();
 		StartLevel();
 		MessageDispatcher.Instance().DispatchMessage(0, 2, 0, (int)G_MSG.G_MSG_CLEARALLMON, null);
 		MessageDispatcher.Instance().DispatchMessage(0, 3, 2, (int)A_MSG.A_MSG_HPREDUCE, null, 1000);
 		co = Panel(WaitForCheckOut(10), "CheckOutPanel");
 		Assert.Contains("\"任务失败\"", co);
-		Assert.Contains("\"金币 +50/960\"", co);
+		Assert.Contains("\"金币 +55/1056\"", co);
 		Assert.Contains("stars:0", co);
 		Assert.Equal(0, GlobeLoadData.StarLevel);
-		Assert.Equal(1650, Player.GetPlayer().Money);
+		Assert.Equal(1655, Player.GetPlayer().Money);
 	}
 
 	[Fact]
@@ -287,7 +287,11 @@ public class GameTests
 		string s = Run("click " + m.Groups[4].Value + " " + m.Groups[5].Value, "hold FireBut 60");
 		Assert.Contains("\"击杀 1/8\"", Panel(s, "BattlePanel"));
 		Assert.True(Player.player.isAchievement[7]);
-		Assert.Contains("AchSpe \"弱点击破\" \"瞄准敌人的头部,对其进行暴头狙杀.\"", s);
+		Assert.Contains("AchSpe \"弱点击破\" \"瞄准敌人的头部,对其进行暴头狙杀.\" at y=300 alpha=0", s);
+		// tapping the popup on show brings in the next one
+		s = Run("tap AchSpe");
+		Assert.DoesNotContain("第一滴血", s);
+		Assert.DoesNotContain("at y=300", s);
 	}
 
 	[Fact]

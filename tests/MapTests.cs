@@ -124,6 +124,8 @@ public class MapTests : System.IDisposable
 		string s = Run("tap SectionBut_02", "tap BuyBut");
 		Assert.Contains("R0_SMGBut:on ", Panel(s, "SectionGunPanel"));
 		Assert.Contains("\"25/70\"", Panel(s, "SectionGunPanel"));
+		Assert.Contains("BuyBut (BuyTog:0) \"200$\"", Panel(s, "SectionGunPanel"));
 		Assert.Contains("popup \"购买成功\"", s);
+		Assert.Equal(100, Player.player.Money);
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Object (equality, Instantiate, Destroy) and GameObject.
+// Stand-in for the Unity engine (UnityEngine): Object (equality, Instantiate, Destroy, FindObjectOfType) and GameObject.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -23,6 +23,12 @@ namespace UnityEngine
         public static Object Instantiate(Object original) { return Engine.Clone(original, false, Vector3.zero, Quaternion.identity); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, true, position, rotation); }
         public static void Destroy(Object obj) { if (obj != null) Engine.destroys.Add(obj); }
+        public static Object FindObjectOfType(System.Type type)
+        {
+            foreach (GameObject g in Engine.objects)
+                if (g.activeInHierarchy) foreach (Component c in g.comps) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+            return null;
+        }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj is Component c ? c.go : null);
