@@ -26,7 +26,10 @@ namespace UnityEngine
         public static Object FindObjectOfType(System.Type type)
         {
             foreach (GameObject g in Engine.objects)
-                if (g.activeInHierarchy) foreach (Component c in g.comps) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+            {
+                Component c = g.activeInHierarchy ? g.GetComponent(type) : null;
+                if (c != null) return c;
+            }
             return null;
         }
         public static void DontDestroyOnLoad(Object obj)
