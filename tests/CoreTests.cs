@@ -1,4 +1,4 @@
-// Issue 2: the gun table read through Resources and the JSON reader, the save kept across runs, billing answered unpaid.
+// The gun table read through Resources and the JSON reader, the save kept across runs, billing answered unpaid.
 using System.Collections;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Issue 5's jobs: playing a level in the Game scene that play/ builds, with the commands a player types.
+// Playing a level in the Game scene that play/ builds, with the commands a player types.
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;

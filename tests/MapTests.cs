@@ -1,4 +1,4 @@
-// Issue 4's jobs on the campaign map, the survival panel and the equipment screen, as a player types them.
+// The jobs on the campaign map, the survival panel and the equipment screen, as a player types them.
 using UnityEngine;
 using Xunit;
 

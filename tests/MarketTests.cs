@@ -1,4 +1,4 @@
-// Issue 4's market jobs, through the Menu scene that play/ builds and the commands a player types.
+// The market jobs, through the Menu scene that play/ builds and the commands a player types.
 using UnityEngine;
 using Xunit;
 
@@ -39,7 +39,7 @@ public class MarketTests : System.IDisposable
 		s = Run("tap YesBut");
 		Assert.Equal(750, Player.player.Money);
 		Assert.Equal(60, Pref("Player_ArmorCurV0"));
-		Assert.Contains("\"750\"", Panel(s, "MarketPanel")); // needs Market.ReMoney() in Warning's repair branch
+		Assert.Contains("\"750\"", Panel(s, "MarketPanel")); // the coins shown follow the repair
 		Assert.Contains("护甲完整如初，无须维修.", Panel(Run("tap ArmorPanel/0", "tap YesBut"), "NoticePanel"));
 		s = Run("tap IknowBut", "tap ArmorPanel/1", "tap YesBut");
 		Assert.Contains("亲，你的钱不够了去打几场游戏赚赚钱吧~~", Panel(s, "NoticePanel"));

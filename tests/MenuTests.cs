@@ -1,4 +1,4 @@
-// Issue 3's jobs, each through the Menu/Loading scenes that play/ builds and the same commands a player types.
+// The menu jobs, each through the Menu/Loading scenes that play/ builds and the same commands a player types.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
