@@ -167,7 +167,7 @@ public static class GameScene
 		ActorRole ar = ActorRole.acRole;
 		if (ar != null)
 			sb.Append("crosshair ").Append(N(ar.Sight.x)).Append(' ').Append(N(ar.Sight.y)).Append('\n');
-		ActorGame ga = EntityManager.Instance().GetEntityFromID(0) as ActorGame;
+		ActorGame ga = EntityManager.Instance().GetEntityFromID((int)ACTOR_ID.ACTOR_ID_GAME) as ActorGame;
 		if (ga == null)
 			return;
 		foreach (ActorMonsters m in ga.MonsterFather.GetComponentsInChildren<ActorMonsters>())

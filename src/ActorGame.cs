@@ -50,7 +50,7 @@ public class ActorGame : BaseGameEntity
 	{
 		//将角色的状态机实例化
 		actorGame = new StateMachine<ActorGame>(this);
-		base.SetID(0);
+		base.SetID((int)ACTOR_ID.ACTOR_ID_GAME);
 
 		actorGame.SetGlobalStateState(ActorGame_GlobalState.Instance());
 

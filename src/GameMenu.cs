@@ -235,7 +235,7 @@ public class GameMenu : MonoBehaviour
 					case 0:
 					{
 						MusicManager.Instance.PlaySpe("按键_响应声效");
-						ActorGame p = ((ActorGame)EntityManager.Instance().GetEntityFromID(0));
+						ActorGame p = (ActorGame)EntityManager.Instance().GetEntityFromID((int)ACTOR_ID.ACTOR_ID_GAME);
 						Player.GetPlayer().SetAllKillMon(p.AllKillMon);
 						GlobeLoadData.BrPanelName = "SectionSelectPanel";
 						GlobeLoadData.StarLevel = 0;
@@ -383,7 +383,7 @@ public class GameMenu : MonoBehaviour
 	{
 		Debug.Log("继续");
 		ActorRole.acRole.isStop = false;
-		MessageDispatcher.Instance().DispatchMessage(0.0f, 2, 0, 6, this, null);
+		MessageDispatcher.Instance().DispatchMessage(0.0f, (int)ACTOR_ID.ACTOR_ID_ROLE, (int)ACTOR_ID.ACTOR_ID_GAME, (int)G_MSG.G_MSG_CONTINUE, this, null);
 		DismBG();
 		MenuPanel.Dismiss();
 	}
