@@ -854,7 +854,7 @@ public class SetionGun : MonoBehaviour {
 				}
 				
 				AttackTog.SetState(0);
-				AmmunitionUPText.Text = Player.GetPlayer().GrenadeNum[id] + "/" + 9;
+				AmmunitionUPText.Text = Player.GetPlayer().GrenadeNum[id] + "/" + Player.GrenadeUp;
 				RecoilText.Text = " - ";
 				SpeedText.Text = " - ";
 				SetGunLevel(0);
@@ -1166,7 +1166,7 @@ public class SetionGun : MonoBehaviour {
 			break;
 		case BUY_SG_TYPE.BUY_SG_TYPE_GRENADE:
 			
-			if(Player.GetPlayer().GrenadeNum[TraversalCurrentName((string)CurrentName[List.GetCurrentIndex()])] >= 9)
+			if(Player.GetPlayer().GrenadeNum[TraversalCurrentName((string)CurrentName[List.GetCurrentIndex()])] >= Player.GrenadeUp)
 			{
 				GameObject go = (GameObject)Instantiate(BuyWarn,new Vector3(0,0,-58),Quaternion.identity);
 				go.GetComponent<SpriteText>().Text = "手雷已满";
