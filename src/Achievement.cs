@@ -160,29 +160,24 @@ public class Achievement : MonoBehaviour {
 	}
 	public static void JudgeHit(int fireN,int hitN)
 	{
-		int ID = 5;
 		if(fireN == hitN)
 		{
-			JudgeAch(ID);
+			JudgeAch(5);
 		}
 	}
 	
 	public static void JudgeOnceGun(int gunType)
 	{
-		int ID = 0;
 		switch(gunType)
 		{
 		case 0:
-			ID = 8;
-			JudgeAch(ID);
+			JudgeAch(8);
 			break;
 		case 1:
-			ID = 9;
-			JudgeAch(ID);
+			JudgeAch(9);
 			break;
 		case 2:
-			ID = 10;
-			JudgeAch(ID);
+			JudgeAch(10);
 			break;
 		}
 	}

@@ -127,17 +127,17 @@ public class GameInfor {
 		if(GameMenu.GetGameMenu().GameUIManager.transform.Find("Scenes")==null){
 			GameObject Scene;
 			if(Game_LevelID<2){
-				Scene=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameScenes_"+Game_LevelID));
+				Scene=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameScenes_"+Game_LevelID));
 			}else if(Game_LevelID<7){
-				Scene=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level1"));
+				Scene=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level1"));
 			}else if(Game_LevelID<12){
-				Scene=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level2"));
+				Scene=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level2"));
 			}else if(Game_LevelID<17){
-				Scene=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level3"));
+				Scene=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level3"));
 			}else if(Game_LevelID<22){
-				Scene=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level4"));
+				Scene=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level4"));
 			}else{
-				Scene=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level5"));
+				Scene=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/GameScenes/GameSence_Level5"));
 			}
 			Scene.transform.parent=GameMenu.GetGameMenu().GameUIManager.transform;
 			Scene.transform.name="Scenes";
@@ -145,17 +145,17 @@ public class GameInfor {
 		if(GameMenu.GetGameMenu().BirthPointF.transform.Find("BirthPoint")==null){
 			GameObject BirthPoint;
 			if(Game_LevelID<2){
-				BirthPoint=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint"+Game_LevelID));
+				BirthPoint=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint"+Game_LevelID));
 			}else if(Game_LevelID<7){
-				BirthPoint=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint2"));
+				BirthPoint=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint2"));
 			}else if(Game_LevelID<12){
-				BirthPoint=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint3"));
+				BirthPoint=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint3"));
 			}else if(Game_LevelID<17){
-				BirthPoint=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint4"));
+				BirthPoint=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint4"));
 			}else if(Game_LevelID<22){
-				BirthPoint=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint5"));
+				BirthPoint=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint5"));
 			}else{
-				BirthPoint=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint6"));
+				BirthPoint=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/BirthPoint/BirthPoint6"));
 			}
 			BirthPoint.transform.parent=GameMenu.GetGameMenu().BirthPointF.transform;
 			BirthPoint.transform.name="BirthPoint";
@@ -163,17 +163,17 @@ public class GameInfor {
 		if(GameMenu.GetGameMenu().FiringPointF.transform.Find("FiringPoint")==null){
 			GameObject FiringPoint;
 			if(Game_LevelID<2){
-				FiringPoint=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint"+Game_LevelID));
+				FiringPoint=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint"+Game_LevelID));
 			}else if(Game_LevelID<7){
-				FiringPoint=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint2"));
+				FiringPoint=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint2"));
 			}else if(Game_LevelID<12){
-				FiringPoint=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint3"));
+				FiringPoint=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint3"));
 			}else if(Game_LevelID<17){
-				FiringPoint=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint4"));
+				FiringPoint=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint4"));
 			}else if(Game_LevelID<22){
-				FiringPoint=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint5"));
+				FiringPoint=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint5"));
 			}else{
-				FiringPoint=(GameObject)GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint6"));
+				FiringPoint=GameMenu.GetGameMenu().KeLong(Resources.Load("Prefab/FiringPoint/FiringPoint6"));
 			}
 			FiringPoint.transform.parent=GameMenu.GetGameMenu().FiringPointF.transform;
 			FiringPoint.transform.name="FiringPoint";		

@@ -320,15 +320,12 @@ public class GameMenu : MonoBehaviour
 	public GameObject KeLong(UnityEngine.Object obj)
 	{
 		
-		GameObject go = Instantiate(obj) as GameObject;
-		
-		return go;
+		return Instantiate(obj) as GameObject;
 	}
 	
 	public IEnumerator LoadAsset(string AssetName, string ObjectName)
 	{
-		string assetPath = string.Empty;
-		assetPath = string.Format("jar:file://{0}{1}{2}{3}", Application.dataPath, "!/assets/", AssetName, ".assets");
+		string assetPath = string.Format("jar:file://{0}{1}{2}{3}", Application.dataPath, "!/assets/", AssetName, ".assets");
 		
 		Debug.Log("资源包:start");
 		
@@ -347,7 +344,7 @@ public class GameMenu : MonoBehaviour
 			
 			Debug.Log("资源包:BundleNull" + www.assetBundle.mainAsset.name);
 			
-		    GameObject gob = (GameObject)Instantiate(bundle.Load(ObjectName), Vector3.zero, Quaternion.identity);
+		    Instantiate(bundle.Load(ObjectName), Vector3.zero, Quaternion.identity);
 		
 			www.assetBundle.Unload(false);
 			

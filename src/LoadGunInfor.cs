@@ -97,7 +97,7 @@ public class LoadGunInfor
         {
             if (tempListArrays.Count == 0)
             {
-                tempListArrays.Add((GunInfor)listArrays[0]);
+                tempListArrays.Add(listArrays[0]);
             }
         }
         return tempListArrays;
@@ -111,7 +111,6 @@ public class LoadGunInfor
 	public static void loadAllResources(string filename, ArrayList listArrays)
 	{
         ArrayList list = new ArrayList();
-		string strGetName = null;
 
         //获取表的数据
 		TextAsset Gungo = Resources.Load(filename) as TextAsset;

@@ -102,7 +102,7 @@ public class Player
         ArmorCurV = new int[ArmorV_Up.Length];
         for (int i = 0; i < ArmorCurV.Length; i++)
         {
-            ArmorCurV[i] = PlayerPrefs.GetInt("Player_ArmorCurV" + i, (int)(ArmorV_Up[i]));
+            ArmorCurV[i] = PlayerPrefs.GetInt("Player_ArmorCurV" + i, ArmorV_Up[i]);
         }
         SelectedGrenadeID = new int[3];
         for (int i = 0; i < SelectedGrenadeID.Length; i++)
@@ -273,7 +273,7 @@ public class Player
     /// <param name="tf"></param>
     public void SetTechingReLoading(bool tf)
     {
-        isTeachingReLoading = tf; ;
+        isTeachingReLoading = tf;
         PlayerPrefs.SetInt("TeachingReLoading", tf ? 1 : 0);
     }
     /// <summary>
@@ -425,13 +425,11 @@ public class Player
     }
     public int GetGunBullet(GunInfor gi)
     {
-        int theValue = PlayerPrefs.GetInt("CurBullet" + gi.ID,gi.MC_up);
-        return theValue;
+        return PlayerPrefs.GetInt("CurBullet" + gi.ID,gi.MC_up);
     }
     public int GetGunBackUpBullet(GunInfor gi)
     {
-        int theValue = PlayerPrefs.GetInt("BackUpBullet" + gi.ID, gi.MC_spare_up);
-        return theValue;
+        return PlayerPrefs.GetInt("BackUpBullet" + gi.ID, gi.MC_spare_up);
     }
     public void SetGunBullet(GunInfor gi,int v)
     {

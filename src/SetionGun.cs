@@ -339,9 +339,7 @@ public class SetionGun : MonoBehaviour {
                 }
 				obj.transform.Find("isTrue").gameObject.active = true;
 				
-                var t = CurrentEquip;
-				
-                switch(t)
+                switch(CurrentEquip)
                 {
                 case EQUIP_TYPE.EQUIP_TYPE_SNIPE:
 					TogbutSelected.SetState(1);
@@ -727,22 +725,20 @@ public class SetionGun : MonoBehaviour {
 				UIButton a = array[i].GetComponent<UIButton>();
 				a.SetValueChangedDelegate(ListenerListItem);
 				
-				var Tmp_G = CurrentEquip;
-				
-				if(Tmp_G == EQUIP_TYPE.EQUIP_TYPE_PISTOL 
-					|| Tmp_G == EQUIP_TYPE.EQUIP_TYPE_SMG 
-					|| Tmp_G == EQUIP_TYPE.EQUIP_TYPE_SNIPE)
+				if(CurrentEquip == EQUIP_TYPE.EQUIP_TYPE_PISTOL 
+					|| CurrentEquip == EQUIP_TYPE.EQUIP_TYPE_SMG 
+					|| CurrentEquip == EQUIP_TYPE.EQUIP_TYPE_SNIPE)
 				{
 					int gID = -1;
-					if(Tmp_G == EQUIP_TYPE.EQUIP_TYPE_PISTOL)
+					if(CurrentEquip == EQUIP_TYPE.EQUIP_TYPE_PISTOL)
 					{
 						gID = Player.GetPlayer().SelectedPistolID;
 					}
-					else if(Tmp_G == EQUIP_TYPE.EQUIP_TYPE_SMG)
+					else if(CurrentEquip == EQUIP_TYPE.EQUIP_TYPE_SMG)
 					{
 						gID = Player.GetPlayer().SelectedSMGID;
 					}
-					else if(Tmp_G == EQUIP_TYPE.EQUIP_TYPE_SNIPE)
+					else if(CurrentEquip == EQUIP_TYPE.EQUIP_TYPE_SNIPE)
 					{
 						gID = Player.GetPlayer().SelectedSnipeID;
 					}
@@ -757,7 +753,7 @@ public class SetionGun : MonoBehaviour {
 				
 				
 				}
-				else if(Tmp_G == EQUIP_TYPE.EQUIP_TYPE_ARMOR)
+				else if(CurrentEquip == EQUIP_TYPE.EQUIP_TYPE_ARMOR)
 				{
 					if(CurrentName.Count != 0)
 					{
@@ -775,7 +771,7 @@ public class SetionGun : MonoBehaviour {
 						array[i].transform.Find("isTrue").gameObject.active = false;
 					}
 				}
-				else if(Tmp_G == EQUIP_TYPE.EQUIP_TYPE_GRENADE)
+				else if(CurrentEquip == EQUIP_TYPE.EQUIP_TYPE_GRENADE)
 				{
 					if(Player.GetPlayer().SelectedGrenadeID[i] == 1)
 					{
@@ -1195,7 +1191,7 @@ public class SetionGun : MonoBehaviour {
 			break;
 		case BUY_SG_TYPE.BUY_SG_TYPE_ARMOR:
 			
-			Debug.Log("name == " + (string)CurrentName[List.GetCurrentIndex()]);
+			Debug.Log("name == " + CurrentName[List.GetCurrentIndex()]);
 			if(Player.GetPlayer().ArmorCurV[TraversalArmorName((string)CurrentName[List.GetCurrentIndex()])] >= Player.GetPlayer().ArmorV_Up[TraversalArmorName((string)CurrentName[List.GetCurrentIndex()])])
 			{
 				GameObject go = (GameObject)Instantiate(BuyWarn,new Vector3(0,0,-58),Quaternion.identity);

@@ -189,9 +189,7 @@ public class Site : MonoBehaviour
 
     void SpeListener(ref POINTER_INFO ptr)
     {
-        UIButton go = (UIButton)ptr.targetObj;
-
-        switch (go.name)
+        switch (ptr.targetObj.name)
         {
             case "MusicAdd":
                 if (ptr.active)
