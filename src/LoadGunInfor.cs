@@ -11,7 +11,7 @@ public class LoadGunInfor
     public GunInfor guninfor;
     public static ArrayList listArrays = new ArrayList();//存储从预设表里读出来的信息的容器
     public static ArrayList DropLV_one;
-    public static ArrayList DropLV_tow;
+    public static ArrayList DropLV_two;
     public static ArrayList DropLV_three;
     public static ArrayList DropLV_four;
     public LoadGunInfor()
@@ -20,7 +20,7 @@ public class LoadGunInfor
 		if (listArrays.Count == 0 )
 		{
             DropLV_one = new ArrayList();
-            DropLV_tow = new ArrayList();
+            DropLV_two = new ArrayList();
             DropLV_three = new ArrayList();
             DropLV_four = new ArrayList();
             loadAllResources("GunInfor", listArrays);
@@ -43,7 +43,7 @@ public class LoadGunInfor
 		if (listArrays.Count == 0 )
 		{
             DropLV_one = new ArrayList();
-            DropLV_tow = new ArrayList();
+            DropLV_two = new ArrayList();
             DropLV_three = new ArrayList();
             DropLV_four = new ArrayList();
             loadAllResources("GunInfor", listArrays);
@@ -56,7 +56,7 @@ public class LoadGunInfor
 		if (listArrays.Count == 0 )
 		{
             DropLV_one = new ArrayList();
-            DropLV_tow = new ArrayList();
+            DropLV_two = new ArrayList();
             DropLV_three = new ArrayList();
             DropLV_four = new ArrayList();
             loadAllResources("GunInfor", listArrays);
@@ -189,7 +189,7 @@ public class LoadGunInfor
                         DropLV_one.Add(p);
                         break;
                     case 2:
-                        DropLV_tow.Add(p);
+                        DropLV_two.Add(p);
                         break;
                     case 3:
                         DropLV_three.Add(p);

@@ -14,7 +14,7 @@ public class MainMenu : MonoBehaviour {
 	public Arrow arr;
 	
 	//记录新手指示
-	int StarButId;
+	int StartButId;
 	int WarModeButId;
 	int MarketButId;
 	
@@ -54,7 +54,7 @@ public class MainMenu : MonoBehaviour {
 		{
 			if(but[i].name=="StartGameBut")
 			{
-				StarButId = i;
+				StartButId = i;
 			}
 			
 			if(but[i].name=="WarModeBut")
@@ -80,7 +80,7 @@ public class MainMenu : MonoBehaviour {
 		}
 		else if(Player.GetPlayer().isTeachingMain)
 		{
-			PointingStar();
+			PointingStart();
 		}
 	}
 	
@@ -255,7 +255,7 @@ public class MainMenu : MonoBehaviour {
 			if(Player.GetPlayer().isFirstSelectMap)
 			{
 				arr.End();
-				Fist_SelectMap();
+				First_SelectMap();
 				Player.GetPlayer().SetFirstSelectMap(false);
 			}
 			break;
@@ -374,10 +374,10 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	//指向开始游戏按钮
-	public void PointingStar()
+	public void PointingStart()
 	{
 		arr.MaxNum = -1;
-		arr.Star(new Vector3(but[StarButId].transform.position.x+80,but[StarButId].transform.position.y+60,-64),false,ARROW_DIR.LEFT_DWON);
+		arr.Star(new Vector3(but[StartButId].transform.position.x+80,but[StartButId].transform.position.y+60,-64),false,ARROW_DIR.LEFT_DWON);
 	}
 	
 	//欢迎界面
@@ -415,19 +415,19 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	//选择关卡指示
-	void Fist_SelectMap()
+	void First_SelectMap()
 	{
 		TC.BrTeaching(true,"看到地图上的坐标了吗？这就是我们现在所在位置，点击他进入战斗吧！");
 		
 		JustHighlight();
-		TC.NextBut.SetValueChangedDelegate(Listener_FistSelectMap);
+		TC.NextBut.SetValueChangedDelegate(Listener_FirstSelectMap);
 	}
 	
-	void Listener_FistSelectMap(IUIObject obj)
+	void Listener_FirstSelectMap(IUIObject obj)
 	{
 		TC.DisTeaching();
 		DisHighlight();
-		TC.NextBut.RemoveValueChangedDelegate(Listener_FistSelectMap);
+		TC.NextBut.RemoveValueChangedDelegate(Listener_FirstSelectMap);
 		SetionSelect.GetSetion().FirstArr();
 	}
 }

@@ -314,7 +314,7 @@ public class Market : MonoBehaviour {
 
 					MainMenu.getMainMenu().JustHighlight();
 					MainMenu.getMainMenu().TC.BrTeaching(true, "好的，武器我已经为您装备，接下来就开始我们的战斗之旅吧！");
-					MainMenu.getMainMenu().TC.NextBut.SetValueChangedDelegate(Listener_FistGame);
+					MainMenu.getMainMenu().TC.NextBut.SetValueChangedDelegate(Listener_FirstGame);
 				}
 				break;
 			}
@@ -323,11 +323,11 @@ public class Market : MonoBehaviour {
 			MenuUIManager.BringIn ("MarketPanel");
 			ReMoney();
 		}
-		void Listener_FistGame(IUIObject obj){
+		void Listener_FirstGame(IUIObject obj){
 			MainMenu.getMainMenu().TC.DisTeaching();
 			MainMenu.getMainMenu().DisHighlight();
-			MainMenu.getMainMenu().TC.NextBut.RemoveValueChangedDelegate(Listener_FistGame);
-			MainMenu.getMainMenu().PointingStar();
+			MainMenu.getMainMenu().TC.NextBut.RemoveValueChangedDelegate(Listener_FirstGame);
+			MainMenu.getMainMenu().PointingStart();
 		}
 		void Listener_Pistol(IUIObject obj){
 			switch(obj.name){

@@ -53,7 +53,7 @@ public class SetionGun : MonoBehaviour {
 	private int TaskDifficultyUp;
 	
 	private Texture2D image;
-	private int StarID;
+	private int StartID;
 	
 	
     public GameObject buybutArray;
@@ -117,7 +117,7 @@ public class SetionGun : MonoBehaviour {
 		{
 			if(back_and_startBut[i].name == "StartBut")
 			{
-				StarID = i;
+				StartID = i;
 			}
 			back_and_startBut[i].SetValueChangedDelegate(Listener);
 		}
@@ -1036,11 +1036,11 @@ public class SetionGun : MonoBehaviour {
 	private void FirstSelectGun()
 	{
 		MainMenu.getMainMenu().arr.MaxNum = -1;
-		MainMenu.getMainMenu().arr.Star(new Vector3(back_and_startBut[StarID].transform.position.x - 60,
-													back_and_startBut[StarID].transform.position.y + 60,
+		MainMenu.getMainMenu().arr.Star(new Vector3(back_and_startBut[StartID].transform.position.x - 60,
+													back_and_startBut[StartID].transform.position.y + 60,
 													-64),
 										false,ARROW_DIR.RIGHT_DWON);
-		MainMenu.getMainMenu().BrHighlight(back_and_startBut[StarID].gameObject);
+		MainMenu.getMainMenu().BrHighlight(back_and_startBut[StartID].gameObject);
 	
 	}
 	
@@ -1120,17 +1120,17 @@ public class SetionGun : MonoBehaviour {
 		{
 		case BUY_SG_TYPE.BUY_SG_TYPE_BULLET:
 			
-			int money = 0;
+			int gunType = 0;
 			switch(CurrentEquip)
 			{
 			case EQUIP_TYPE.EQUIP_TYPE_PISTOL:
-				money = 0;
+				gunType = 0;
 				break;
 			case EQUIP_TYPE.EQUIP_TYPE_SMG:
-				money = 1;
+				gunType = 1;
 				break;
 			case EQUIP_TYPE.EQUIP_TYPE_SNIPE:
-				money = 2;
+				gunType = 2;
 				break;
 			}
 			if(Player.player.GetGunBackUpBullet((GunInfor)CurrentName[List.GetCurrentIndex()]) >= ((GunInfor)CurrentName[List.GetCurrentIndex()]).MC_spare_up)
@@ -1147,7 +1147,7 @@ public class SetionGun : MonoBehaviour {
 					GameObject go = (GameObject)Instantiate(BuyWarn,new Vector3(0,0,-58),Quaternion.identity);
 					go.GetComponent<SpriteText>().Text = "购买成功";
 					Player.GetPlayer().SetGunBackUpBullet((GunInfor)CurrentName[List.GetCurrentIndex()],
-					                                      Player.player.GetGunBackUpBullet((GunInfor)CurrentName[List.GetCurrentIndex()]) + BuyValue[money]);
+					                                      Player.player.GetGunBackUpBullet((GunInfor)CurrentName[List.GetCurrentIndex()]) + BuyValue[gunType]);
 					Player.GetPlayer().SetMoney(Player.GetPlayer().Money - BuyMoney[0]);
 				}
 				else
