@@ -89,13 +89,13 @@ public class ActorGame : BaseGameEntity
     }
     public void CycleLoadMon()
     {
-        int a = GameInfor.GetGameInfor().Game_CurrentMonsterNum + 2;
-        int b = a + GameInfor.GetGameInfor().Game_Monster[GameInfor.GetGameInfor().Game_LevelID][GameInfor.GetGameInfor().Game_CurrentBatchNum];
-        int[] c = GameInfor.GetNotRepeatedInt(GameInfor.GetGameInfor().Game_Monster[GameInfor.GetGameInfor().Game_LevelID][GameInfor.GetGameInfor().Game_CurrentBatchNum], easy2d.BirthPoint.Length);
-        for (int i = a; i < b; i++)
+        int firstID = GameInfor.GetGameInfor().Game_CurrentMonsterNum + 2;
+        int endID = firstID + GameInfor.GetGameInfor().Game_Monster[GameInfor.GetGameInfor().Game_LevelID][GameInfor.GetGameInfor().Game_CurrentBatchNum];
+        int[] birthPoints = GameInfor.GetNotRepeatedInt(GameInfor.GetGameInfor().Game_Monster[GameInfor.GetGameInfor().Game_LevelID][GameInfor.GetGameInfor().Game_CurrentBatchNum], easy2d.BirthPoint.Length);
+        for (int i = firstID; i < endID; i++)
         {
             GameInfor.GetGameInfor().Game_CurrentMonsterNum = i;
-            easy2d.InstantiateNpc0(i, c[i - a], GameInfor.GetGameInfor().Game_Difficulty);
+            easy2d.InstantiateNpc0(i, birthPoints[i - firstID], GameInfor.GetGameInfor().Game_Difficulty);
         }
         GameInfor.GetGameInfor().Game_CurrentBatchNum++;//怪批加一
         MessageDispatcher.Instance().DispatchMessage(0, ID(), ID(), (int)MSG.HAVERELOAD, this);
